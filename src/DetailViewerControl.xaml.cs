@@ -1,0 +1,213 @@
+using System;
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+using DORREVEX.DF.Domain;
+using DORREVEX.XDD.Control;
+using DevExpress.Xpf.Docking;
+using GalaSoft.MvvmLight.Messaging;
+using DORREVEX.DF.Domain.Messages;
+using DORREVEX.DF.FoundationService.Localization;
+using DORREVEX.DF.PersistableService;
+
+using System.Runtime.CompilerServices;
+namespace DORREVEX.DF.Presentation.ViewControl
+{
+    public partial class DetailViewerControl : UserControl
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DetailViewerControl()
+        {
+            InitializeComponent();
+
+            // Registration is held by the messenger under this control as recipient, so messages
+            // arrive for as long as the registration stays.
+            Messenger.Default.Register<FileViewerMessage>(this, _DoFileViewerMessage);
+
+            Messenger.Default.Register<RemoveDeviceMessage>(this, _DoRemoveDeviceMessage);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void _DoFileViewerMessage(FileViewerMessage message)
+        {
+            LayoutPanel panel = null;
+            FileViewerMessage lastMessage = null;
+
+            // The panel and the remembered message are looked up per module token, so each module
+            // keeps its own last file.
+            panel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+            lastMessage = (FileViewerMessage)FileViewerManager.GetModuleMessage(message.ModuleToken);
+
+            if (message.Behavior.HasFlag(FileViewerMessageBehavior.OpenModuleLastMessage))
+            {
+                if (message.Behavior.HasFlag(FileViewerMessageBehavior.ActiveModuleLayoutPanel)
+                    && panel != null)
+                {
+                    panel.IsActive = true;
+                }
+
+                // Replaces the incoming message with the one stored for the module; only the
+                // stored file is shown, with no metadata appended.
+                message = (FileViewerMessage)FileViewerManager.GetModuleMessage(message.ModuleToken);
+
+                if (message.FileX != null)
+                {
+                    detailView.OpenFileX(message.FileX.ToString(), message.FileX.DisplayPath);
+                }
+
+                return;
+            }
+
+            // Stored before display, so a later OpenModuleLastMessage request replays this
+            // message.
+            FileViewerManager.SetModuleMessage(message.ModuleToken, message);
+
+            if (message.FileX == null)
+            {
+                detailView.OpenFileX(string.Empty, string.Empty);
+            }
+            else
+            {
+                string str = message.FileX.ToString();
+
+                // Extra metadata goes on a new line below the file text only when the lookup
+                // returns something.
+                string workSpace = ExifManagerExtension.ShowExifToolGetInfos(message.FileX, message.WorkSpace);
+
+                if (!string.IsNullOrEmpty(workSpace))
+                {
+                    str += Environment.NewLine + workSpace;
+                }
+
+                detailView.OpenFileX(str, message.FileX.DisplayPath);
+            }
+
+            // The same message shown again keeps its stream open.
+            if (message == lastMessage)
+            {
+                return;
+            }
+
+            // Only stream-based messages own a stream to release; path-based ones are left alone.
+            if (lastMessage.Type != FileViewerArgsType.Stream || lastMessage.Stream == null)
+            {
+                return;
+            }
+
+            try
+            {
+                // Releases the previous file's stream once the new file is on screen; a failure is
+                // logged and does not stop the display.
+                lastMessage.Stream.Close();
+                lastMessage.Stream.Dispose();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Error(Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04056"), ex);
+            }
+        }
+
+        /// <summary>
+        /// 菜单复制方法
+        /// </summary>
+        /// <param name="sender">对象</param>
+        /// <param name="e">菜单操作参数</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void m_copy_OnClick(object sender, MenuActionInfoEventArgs e)
+        {
+            detailView.Copy();
+        }
+
+        /// <summary>
+        /// 菜单全选方法
+        /// </summary>
+        /// <param name="sender">对象</param>
+        /// <param name="e">菜单操作参数</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void m_selectall_OnClick(object sender, MenuActionInfoEventArgs e)
+        {
+            detailView.SelectAll();
+        }
+
+        /// <summary>
+        /// 添加书签菜单点击事件
+        /// </summary>
+        /// <param name="sender">触发事件的对象</param>
+        /// <param name="e">菜单对象</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void m_bookmark_OnClick(object sender, MenuActionInfoEventArgs e)
+        {
+            string text = string.Empty;
+            string WorkSpace = string.Empty;
+
+            // With no bookmark handler set, the click does nothing.
+            if (ViewControlGlobal.OnAddDataBookMark == null)
+            {
+                return;
+            }
+
+            // A string argument is passed as the bookmark path; a Path argument passes its path;
+            // any other argument type bookmarks the selected text with a null path.
+            if (detailView.OpenArgs is string)
+            {
+                var word = detailView.GetSelectionString();
+
+                var clsPath = detailView.OpenArgs.ToSafeString();
+                ViewControlGlobal.OnAddDataBookMark(clsPath, word);
+            }
+            else if (detailView.OpenArgs is IFileViewerArgs)
+            {
+                var args = detailView.OpenArgs as IFileViewerArgs;
+
+                if (args.Type == FileViewerArgsType.Path)
+                {
+                    text = detailView.GetSelectionString();
+
+                    WorkSpace = args.Path;
+
+                    ViewControlGlobal.OnAddDataBookMark(WorkSpace, text);
+                }
+                else
+                {
+                    var word = detailView.GetSelectionString();
+
+                    ViewControlGlobal.OnAddDataBookMark(null, word);
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string OpenFileX(FileX fileX)
+        {
+            string creationDate = string.Empty, lastWriteDate = string.Empty;
+
+            // DateTime.MinValue marks an unknown date and leaves the field blank.
+            if (fileX.CreationDate != DateTime.MinValue)
+            {
+                creationDate = fileX.CreationDate.ToSafeString();
+            }
+
+            if (fileX.LastWriteDate != DateTime.MinValue)
+            {
+                lastWriteDate = fileX.LastWriteDate.ToSafeString();
+            }
+
+            return Language.Get("LANGKEY_WenJianMingCheng_04057") + fileX.DisplayName + Environment.NewLine +
+                       Language.Get("LANGKEY_WenJianQuanCheng_04058") + fileX.DisplayPath + Environment.NewLine +
+                       Language.Get("LANGKEY_WenJianDaXiao_04059") + fileX.SizeDesc + Environment.NewLine +
+                       Language.Get("LANGKEY_WenJianMuLu_04060") + string.Empty + Environment.NewLine +
+                       Language.Get("LANGKEY_ChuangJianShiJian_04061") + creationDate + Environment.NewLine +
+                       Language.Get("LANGKEY_XiuGaiShiJian_04062") + lastWriteDate + Environment.NewLine +
+                       Language.Get("LANGKEY_WenJianLeiXing_04063") + Environment.NewLine + Language.Get("LANGKEY_WenJianFenLei_04064");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void _DoRemoveDeviceMessage(RemoveDeviceMessage d)
+        {
+            // Closes the viewer whenever any device is removed, whatever file it shows.
+            detailView.Close();
+        }
+    }
+}

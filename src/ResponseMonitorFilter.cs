@@ -1,0 +1,125 @@
+using CefSharp;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace DORREVEX.DF.Presentation.ViewControl
+{
+    /// <summary>
+    /// Response filter that passes each chunk through unchanged and hands the bytes, with the URL
+    /// and MIME type given at construction, to an optional callback.
+    /// </summary>
+    class ResponseMonitorFilter : IResponseFilter
+    {
+        private Action<string, string, byte[]> _action;
+        private string _url;
+        private string _mimeType;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ResponseMonitorFilter(string url, string mimeType, Action<string, string, byte[]> action)
+        {
+            _url = string.Empty;
+            _mimeType = string.Empty;
+
+            _url = url;
+            _mimeType = mimeType;
+            _action = action;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FilterStatus Filter(Stream dataIn, out long dataInRead, Stream dataOut, out long dataOutWritten)
+        {
+            try
+            {
+                if (dataIn == null)
+                {
+                    dataInRead = 0;
+                    dataOutWritten = 0;
+
+                    return FilterStatus.Done;
+                }
+
+                // Reports the whole input as consumed, so the browser does not resend any part of
+                // this chunk.
+                dataInRead = dataIn.Length;
+                // Capped by the output length; for example 5000 bytes in and a 4096-byte output
+                // buffer report 4096 written.
+                dataOutWritten = Math.Min(dataInRead, dataOut.Length);
+
+                var data = ReadAllBytes(dataIn);
+
+                if (data.Length != 0)
+                {
+                    dataOut.Write(data, 0, data.Length);
+                }
+
+                if (_action != null)
+                {
+                    // Called once per chunk, so a large response reaches the callback in several
+                    // pieces.
+                    _action(_url, _mimeType, data);
+                }
+            }
+            catch (Exception)
+            {
+                // Any failure, including one thrown by the callback, reports nothing read or
+                // written and returns Error.
+                dataInRead = 0;
+                dataOutWritten = 0;
+                return FilterStatus.Error;
+            }
+
+            return FilterStatus.Done;
+        }
+
+        /// <summary>
+        /// 读取全部文件
+        /// </summary>
+        /// <param name="ms">文件流</param>
+        /// <returns>字节数组</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private byte[] ReadAllBytes(Stream ms)
+        {
+            List<byte> list = null;
+            int byteRead = 0;
+            byte[] buff = null;
+
+            list = new List<byte>();
+
+            do
+            {
+                // The buffer is sized to the stream length; the loop ends when a read returns zero
+                // bytes.
+                buff = new byte[ms.Length];
+
+                byteRead = ms.Read(buff, 0, buff.Length);
+
+                if (byteRead <= 0)
+                {
+                    break;
+                }
+
+                list.AddRange(buff.Skip(0).Take(byteRead).ToList<byte>());
+            }
+            while (ms.CanRead == true);
+
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// 初始化
+        /// </summary>
+        /// <returns>是否成功</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool InitFilter()
+        {
+            // Always reports success; nothing is set up.
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Dispose()
+        {
+        }
+    }
+}
