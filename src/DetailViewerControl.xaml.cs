@@ -105,7 +105,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
             catch (Exception ex)
             {
-                LogHelper.Error(Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04056"), ex);
+                LogHelper.Error(DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04056"), ex);
             }
         }
 
@@ -194,13 +194,13 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 lastWriteDate = fileX.LastWriteDate.ToSafeString();
             }
 
-            return Language.Get("LANGKEY_WenJianMingCheng_04057") + fileX.DisplayName + Environment.NewLine +
-                       Language.Get("LANGKEY_WenJianQuanCheng_04058") + fileX.DisplayPath + Environment.NewLine +
-                       Language.Get("LANGKEY_WenJianDaXiao_04059") + fileX.SizeDesc + Environment.NewLine +
-                       Language.Get("LANGKEY_WenJianMuLu_04060") + string.Empty + Environment.NewLine +
-                       Language.Get("LANGKEY_ChuangJianShiJian_04061") + creationDate + Environment.NewLine +
-                       Language.Get("LANGKEY_XiuGaiShiJian_04062") + lastWriteDate + Environment.NewLine +
-                       Language.Get("LANGKEY_WenJianLeiXing_04063") + Environment.NewLine + Language.Get("LANGKEY_WenJianFenLei_04064");
+            return DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianMingCheng_04057") + fileX.DisplayName + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianQuanCheng_04058") + fileX.DisplayPath + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianDaXiao_04059") + fileX.SizeDesc + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianMuLu_04060") + string.Empty + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_ChuangJianShiJian_04061") + creationDate + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_XiuGaiShiJian_04062") + lastWriteDate + Environment.NewLine +
+                       DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianLeiXing_04063") + Environment.NewLine + DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianFenLei_04064");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows;
@@ -52,13 +53,13 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 // Rows without display settings show only their NodeText property. If the row type
                 // has no such property, the details list is empty.
                 arg.Filed = "NodeText";
-                arg.Label = Language.Get("LANGKEY_MingCheng_04077");
+                arg.Label = DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_MingCheng_04077");
                 args.Add(arg);
             }
             var infos = GridViewDetailHelper.GetDetailInfos(dataObject, args);
             // Each field becomes one label and value pair in the details control.
             var view = new GridViewDetailControl() { ItemsSource = infos };
-            var window = GlobalView.GetWindow(view, Language.Get("LANGKEY_XiangXiXinXi_04078"), "Detail");
+            var window = GlobalView.GetWindow(view, DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_XiangXiXinXi_04078"), "Detail");
             window.Style = GlobalView.CloseWindowStyle;
             window.ShowInTaskbar = false;
             // The window opens non-modal with Show, stays above other windows and has no taskbar

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using XLY.XDD.Control;
+using DORREVEX.XDD.Control;
 using System.Windows.Data;
 using System.Wpf.Control;
 using System.Wpf.Control.XlyControls;
@@ -20,12 +20,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
             Control tmpControl = null;
             if (data != null)
             {
-                tmpControl = ControlExtension.GetAncestorByType<XLY.XDD.Control.GridView>(data.View);
+                tmpControl = ControlExtension.GetAncestorByType<DORREVEX.XDD.Control.GridView>(data.View);
                 if (tmpControl == null)
                 {
                     // Tried only when no GridView ancestor is found, so an enclosing grid takes
                     // precedence over a tree.
-                    tmpControl = ControlExtension.GetAncestorByType<XLY.XDD.Control.TreeView>(data.View);
+                    tmpControl = ControlExtension.GetAncestorByType<DORREVEX.XDD.Control.TreeView>(data.View);
                 }
             }
             // With no matching ancestor, no binding is set and HighlightText keeps its current

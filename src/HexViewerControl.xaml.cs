@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Editors.Themes;
 using GalaSoft.MvvmLight.Messaging;
 using System;
 using System.IO;
@@ -7,9 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 
 using DevExpress.Xpf.Docking;
-using System.Utility;
-using DORREVEX.DF.Domain.Filesystem;
-using DORREVEX.DF.Domain.Files.Operations;
 using DORREVEX.DF.FoundationService.Localization;
 using DORREVEX.XDD.Control;
 using DORREVEX.DF.PersistableService;
@@ -98,7 +94,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             {
                 // A failure to release the old stream is logged rather than rethrown, so the new
                 // preview stays open.
-                System.LogHelper.Error(Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04066"), e);
+                System.LogHelper.Error(DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04066"), e);
             }
 
         }

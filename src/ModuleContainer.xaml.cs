@@ -326,7 +326,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
     }
 
 
-    public static class ModuleContainerToken
+    public static partial class ModuleContainerToken
     {
         #region Device DeviceConnection Detection 
 
@@ -360,21 +360,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         #endregion
 
         #region File
-
-        #region File View
-
-        /// <summary>
-        /// 文件内容详情查看
-        /// </summary>
-        public const string FilePreview_Detail = "FilePreview_Detail";
- 
-        public const string FilePreview_Preview = "FilePreview_Preview";
-    
-        public const string FilePreview_Text = "FilePreview_Text";
-
-        public const string FilePreview_Hex = "FilePreview_Hex";
-
-        #endregion
 
         #region File Progress
 

@@ -3,7 +3,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
     /// <summary>
     /// 模块容器默认Token
     /// </summary>
-    public static class ModuleContainerToken
+    public static partial class ModuleContainerToken
     {   
         /// <summary>
         /// Every token starts as a fixed name equal to its own property name, but each has a public

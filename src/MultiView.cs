@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using DORREVEX.DF.Domain;
-using XLY.XDD.Control;
+using DORREVEX.XDD.Control;
 using System.Linq;
 using System.Wpf.Control;
 using System.Wpf.Control.XlyControls;
@@ -185,7 +185,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                         if (item is MultiView)
                             continue;
                         (item as IViewControl).IsDistinct = isDistint;
-                        (item as IViewControl).ItemsSource = XLY.Presentation.Core.DFTreeNodeLogic.Single.GetNodeTypeListWithFirstNode(newDatas);
+                        (item as IViewControl).ItemsSource = DORREVEX.Presentation.Core.DFTreeNodeLogic.Single.GetNodeTypeListWithFirstNode(newDatas);
                     }
                 }
                 return;

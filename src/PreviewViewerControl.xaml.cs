@@ -88,7 +88,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Error(Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04070"), ex);
+                        LogHelper.Error(DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04070"), ex);
                     }
                 }
             }
@@ -118,7 +118,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             bool isOK = false;
             // Only the path is set on the wrapper; the reader reports success through isOK, and on
             // failure no text is handed back.
-            string fileContent = textReader.ReadText(vFile, ref isOK);
+            string fileContent = textReader.ReadText(vFile, out isOK);
             if (isOK)
             {
                 e.IsSuccess = true;

@@ -3,8 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using DORREVEX.DF.Foundation.ExceptionManagement;
-using DORREVEX.DF.Foundation.FoundationService;
 using DORREVEX.DF.PersistableService;
 using DORREVEX.DF.Domain;
 using System.Collections.ObjectModel;

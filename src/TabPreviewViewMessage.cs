@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DORREVEX.DF.Foundation.ExceptionManagement;
-using DORREVEX.DF.Foundation.FoundationService;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace DORREVEX.DF.Presentation.ViewControl

@@ -96,7 +96,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     {
                         // A failed release is logged and swallowed, so the newly opened view stays
                         // up.
-                        LogHelper.Error(Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04075"), ex);
+                        LogHelper.Error(DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_ShiFangWenJianYuLanLiuShiBai_04075"), ex);
                     }
                 }
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using XLY.XDD.Control;
+using DORREVEX.XDD.Control;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.TreeList;
 using DORREVEX.DF.Domain;
@@ -35,7 +35,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// 获取当前控件的树型控件对象
         /// </summary>
         /// <returns>树型控件对象</returns>
-        public XLY.XDD.Control.TreeView GetTreeView()
+        public DORREVEX.XDD.Control.TreeView GetTreeView()
         {
             return this.treeView;
         }

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DORREVEX.DF.Domain;
 using System.Wpf.Control.XlyControls;
-using XLY.XDD.Control;
+using DORREVEX.XDD.Control;
 
 namespace DORREVEX.DF.Presentation.ViewControl
 {

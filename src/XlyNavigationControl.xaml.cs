@@ -4,8 +4,6 @@ using System.Wpf.Control;
 using System.Wpf.Control.XlyControls;
 using System.Windows;
 using System.Windows.Controls;
-using DORREVEX.DF.Foundation.ExceptionManagement;
-using DORREVEX.DF.Foundation.FoundationService;
 using DORREVEX.DF.PersistableService;
 using DORREVEX.DF.Domain;
 
