@@ -54,7 +54,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
                 if (message.FileX != null)
                 {
-                    detailView.OpenFileX(message.FileX.ToString(), message.FileX.DisplayPath);
+                    detailView.OpenFileX(OpenFileX(message.FileX), message.FileX.DisplayPath);
                 }
 
                 return;
@@ -70,7 +70,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
             else
             {
-                string str = message.FileX.ToString();
+                string str = OpenFileX(message.FileX);
 
                 // Extra metadata goes on a new line below the file text only when the lookup
                 // returns something.

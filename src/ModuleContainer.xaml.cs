@@ -26,6 +26,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             // then runs the static ClearViewDatas, which affects every container in _LinkedPool,
             // not just this one.
             Messenger.Default.Register<ClearViewDatasMessage>(this, d => ClearViewDatas());
+            Messenger.Default.Register<RemoveDeviceMessage>(this, Clear);
         }
 
         private readonly object _lockObject = new object();

@@ -25,6 +25,11 @@ namespace DORREVEX.DF.Presentation.ViewControl
         #endregion
 
 
+        public MultiView()
+        {
+            InitializeComponent();
+        }
+
         #region  扩展属性
 
         public override void DeleteDatas()

@@ -1,4 +1,5 @@
 using DevExpress.Xpf.Docking;
+using GalaSoft.MvvmLight.Messaging;
 using System;
 using System.IO;
 using System.Windows;
@@ -96,6 +97,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
         public PreviewViewerControl()
         {
             InitializeComponent();
+            textReader = new FileTextReader();
+
+            Messenger.Default.Register<FileViewerMessage>(this, _DoFileViewerMessage);
+            Messenger.Default.Register<RemoveDeviceMessage>(this, ak);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -66,6 +66,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
         #region lifeTime
 
+        public TabPreviewView()
+        {
+            InitializeComponent();
+            Messenger.Default.Register<TabPreviewViewMessage>(this, _WhenPreviewChanged);
+        }
+
         void _WhenPreviewChanged(TabPreviewViewMessage message)
         {
             if (message.Data is FileX)

@@ -10,6 +10,7 @@ using System.IO;
 using DORREVEX.DF.FoundationService;
 using DORREVEX.DF.FoundationService.Localization;
 using DevExpress.Xpf.Docking;
+using GalaSoft.MvvmLight.Messaging;
 
 namespace DORREVEX.DF.Presentation.ViewControl
 {
@@ -23,6 +24,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
         public TextViewerControl()
         {
             InitializeComponent();
+            textReader = new FileTextReader();
+
+            Messenger.Default.Register<FileViewerMessage>(this, _DoFileViewerMessage);
+            Messenger.Default.Register<RemoveDeviceMessage>(this, DoRemoveDeviceMessage);
         }
 
         /// <summary>
@@ -82,7 +87,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
             // The previous file's stream is released only after the new message is opened, so the
             // container never reads from a closed stream.
-            if (lastmessage.Type == FileViewerArgsType.File)
+            if (lastmessage.Type == FileViewerArgsType.Stream)
             {
 
                 if (lastmessage.Stream != null)
@@ -214,7 +219,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             {
                 return;
             }
-            _message.Encoding = Encoding.BigEndianUnicode;
+            _message.Encoding = Encoding.GetEncoding("Big5");
             this.fileViewerContainer.Open(_message);
 
         }

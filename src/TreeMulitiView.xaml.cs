@@ -12,6 +12,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
 {
     public partial class TreeMulitiView : UserControl, IView
     {
+        public TreeMulitiView()
+        {
+            InitializeComponent();
+            this.multiView.OwnerTreeView = this.treeView;
+        }
+
         /// <summary>
         /// Registered with empty metadata, so it has no default value and no change callback;
         /// setting it does not alter the tree's selection.
@@ -89,8 +95,8 @@ namespace DORREVEX.DF.Presentation.ViewControl
         }
 
         /// <summary>
-        /// These properties are stored on this control only; nothing in this file forwards them to
-        /// the tree or the multi-view.
+        /// These properties reach the tree and the multi-view through the bindings in
+        /// TreeMulitiView.xaml.
         /// </summary>
         public static readonly DependencyProperty TreeViewItemsSourceProperty =
             DependencyProperty.Register(nameof(TreeViewItemsSource), typeof(IEnumerable), typeof(TreeMulitiView), new UIPropertyMetadata());

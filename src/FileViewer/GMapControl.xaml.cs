@@ -13,6 +13,11 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
 
     public FileViewerType ViewerType => FileViewerType.GisMap;
 
+    public GMapControl() {
+      InitializeComponent();
+      InitMapControl();
+    }
+
     private void InitMapControl() {
       combo.ItemsSource = GMapProviders.List;
       combo.DisplayMemberPath = "Name";
@@ -51,8 +56,8 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
           var latlng = mapMain.FromLocalToLatLng((int)point.X, (int)point.Y);
 
           location.Text = string.Format("{0}: {1}; {2}: {3}",
-            DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JingDu_00226"), latlng.Lat.ToString("F8"),
-            DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WeiDu_00227"), latlng.Lng.ToString("F8"));
+            DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JingDu_00226"), latlng.Lng.ToString("F8"),
+            DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WeiDu_00227"), latlng.Lat.ToString("F8"));
         }), System.Windows.Threading.DispatcherPriority.Loaded);
       } catch { }
     }
@@ -63,7 +68,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
       if (longitude <= 0 || latitude <= 0)
         return;
 
-      var shape = new GMap.WindowsPresentation.GMapMarker(new GMap.Core.PointLatLng(longitude, latitude));
+      var shape = new GMap.WindowsPresentation.GMapMarker(new GMap.Core.PointLatLng(latitude, longitude));
 
       var info = new System.Wpf.Control.GMap.RadiuRectangle() {
         Longitude = longitude.ToString(),
