@@ -41,20 +41,17 @@ namespace CefSharp
 
     public enum CefReturnValue
     {
-        Cancel,
         Continue
     }
 
     public enum FilterStatus
     {
-        NeedMoreData,
         Done,
         Error
     }
 
     public enum LogSeverity
     {
-        Default,
         Error
     }
 
