@@ -176,11 +176,11 @@ namespace CefSharp
     {
         private static readonly CookieManager _CookieManager = new CookieManager();
 
-        internal static CefSettings Settings { get; private set; }
-
+        /// <summary>
+        /// 替身没有浏览器进程可启动，设置不需保存
+        /// </summary>
         public static bool Initialize(CefSettings settings)
         {
-            Settings = settings;
             return true;
         }
 
