@@ -156,7 +156,7 @@ namespace CefSharp
     }
 
     /// <summary>
-    /// Cookie管理：为URL设置的Cookie随发往该主机的请求发送
+    /// Cookie管理：为URL设置的Cookie随发往该主机任一路径的请求发送
     /// </summary>
     public class CookieManager
     {
@@ -164,7 +164,7 @@ namespace CefSharp
 
         public Task<bool> SetCookieAsync(string url, Cookie cookie)
         {
-            Container.Add(new Uri(url), new System.Net.Cookie(cookie.Name, cookie.Value));
+            Container.Add(new Uri(url), new System.Net.Cookie(cookie.Name, cookie.Value, "/"));
             return Task.FromResult(true);
         }
     }
