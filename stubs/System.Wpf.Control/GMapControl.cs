@@ -37,7 +37,7 @@ namespace GMap.WindowsPresentation
     }
 
     /// <summary>
-    /// 地图控件：以Position为中心、按Zoom投影并绘制Markers
+    /// 地图控件：以Position为中心、按Zoom投影并绘制Markers，滚轮缩放
     /// </summary>
     public class GMapControl : Canvas
     {
@@ -172,6 +172,15 @@ namespace GMap.WindowsPresentation
                 Children.Add(marker.Shape);
             }
             OnTileLoadComplete?.Invoke(watch.ElapsedMilliseconds);
+        }
+
+        /// <summary>
+        /// 滚轮每转一格，缩放级别增减1，不小于0
+        /// </summary>
+        protected override void OnMouseWheel(MouseWheelEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            Zoom = Math.Max(0, Zoom + Math.Sign(e.Delta));
         }
 
         protected override void OnMouseDown(MouseButtonEventArgs e)
