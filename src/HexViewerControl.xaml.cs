@@ -152,9 +152,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 return;
             }
 
-            // Only file arguments have a path. Stream selections are bookmarked with a null
+            // Path and file arguments have a path. Stream selections are bookmarked with a null
             // location.
-            if (ofile.Type == FileViewerArgsType.File)
+            if (ofile.Type != FileViewerArgsType.Stream)
             {
                 ViewInfo = fileViewerContainer.GetSelectionString();
                 string Path = ofile.Path;
