@@ -76,11 +76,6 @@ namespace DORREVEX.XDD.Control
             return new TreeNodeItem(this);
         }
 
-        protected override bool IsItemItsOwnContainerOverride(object item)
-        {
-            return item is TreeViewItem;
-        }
-
         protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
         {
             base.PrepareContainerForItemOverride(element, item);
@@ -116,11 +111,6 @@ namespace DORREVEX.XDD.Control
             protected override DependencyObject GetContainerForItemOverride()
             {
                 return new TreeNodeItem(_Owner);
-            }
-
-            protected override bool IsItemItsOwnContainerOverride(object item)
-            {
-                return item is TreeViewItem;
             }
 
             protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
