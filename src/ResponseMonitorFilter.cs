@@ -39,14 +39,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     return FilterStatus.Done;
                 }
 
-                // Reports the whole input as consumed, so the browser does not resend any part of
-                // this chunk.
-                dataInRead = dataIn.Length;
-                // Capped by the output length; for example 5000 bytes in and a 4096-byte output
-                // buffer report 4096 written.
-                dataOutWritten = Math.Min(dataInRead, dataOut.Length);
+                // Reads no more than the output holds; for example 5000 bytes in and a 4096-byte
+                // output buffer read and write 4096, and the browser passes the rest in the next call.
+                dataInRead = Math.Min(dataIn.Length, dataOut.Length);
+                dataOutWritten = dataInRead;
 
-                var data = ReadAllBytes(dataIn);
+                var data = ReadAllBytes(dataIn).Take((int)dataInRead).ToArray();
 
                 if (data.Length != 0)
                 {

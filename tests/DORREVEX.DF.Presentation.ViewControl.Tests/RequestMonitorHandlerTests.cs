@@ -56,6 +56,23 @@ namespace DORREVEX.DF.Presentation.ViewControl.Tests
         }
 
         [Fact]
+        public void Filter_ChunkLargerThanTheOutputReadsAndWritesOnlyWhatTheOutputHolds()
+        {
+            byte[] data = null;
+            var handler = new RequestMonitorHandler { ResponseAction = (u, m, d) => data = d };
+            var body = Encoding.UTF8.GetBytes("0123456789");
+            var output = new byte[4];
+
+            var status = FilterFor(handler, "text/plain").Filter(new MemoryStream(body), out var read, new MemoryStream(output), out var written);
+
+            Assert.Equal(FilterStatus.Done, status);
+            Assert.Equal(4, read);
+            Assert.Equal(4, written);
+            Assert.Equal(body[..4], output);
+            Assert.Equal(body[..4], data);
+        }
+
+        [Fact]
         public void Filter_ActionThatThrowsGivesErrorWithNothingReadOrWritten()
         {
             var handler = new RequestMonitorHandler { ResponseAction = (u, m, d) => throw new InvalidOperationException() };
