@@ -51,9 +51,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     panel.IsActive = true;
                 }
 
-                // The stored last message is reopened in place of the incoming one. _message still
-                // points to the incoming message, so the encoding menu edits that one.
-                message = lastmessage;
+                // The stored last message is reopened in place of the incoming one, and the encoding
+                // menu then edits the message on screen.
+                _message = message = lastmessage;
 
                 fileViewerContainer.Open(message);
                 return;
