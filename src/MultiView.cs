@@ -318,6 +318,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
                                // The view is added to _Views only here, so later property changes
                                // reach it only after this callback has run.
                                mv._Views.Add((UIElement)config.View);
+                               // With IsDistinct the source is pushed again, so the new view gets the
+                               // same deduplicated data as its siblings.
+                               if (mv.IsDistinct)
+                                   mv.setItemsSource(true, mv.ItemsSource);
                                if (info.ActionCreateView != null)
                                {
                                    // ActionCreateView runs last, after the view is wired up and
