@@ -116,7 +116,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
 
     private void MainMap_OnTileLoadComplete(long ElapsedMilliseconds) {
       Dispatcher.BeginInvoke(new Action(() => {
-        title.Text = DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JiaZaiChengGongHaoShiElapsedMi_00233");
+        title.Text = string.Format(DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JiaZaiChengGongHaoShiElapsedMi_00233"), ElapsedMilliseconds);
       }), System.Windows.Threading.DispatcherPriority.Loaded);
     }
 
