@@ -51,10 +51,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
                         view.root.Children.Add(viewInfo.PreviewView);
                         viewInfo.PreviewView.Visibility = Visibility.Collapsed;
                     }
-                    // Selecting index 3 fires the selection handler, which shows that tab; with
-                    // fewer than four items the list box ignores this and all views stay
-                    // collapsed.
-                    view.lb.SelectedIndex = 3;
+                    // Selecting the fourth tab, or the last one of a shorter list, fires the
+                    // selection handler, which shows that tab.
+                    view.lb.SelectedIndex = Math.Min(3, tabItems.Count - 1);
                 }));
 
         public ObservableCollection<TabPreviewViewInfo> TabItemsSource
