@@ -33,7 +33,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
 
       mapMain.OnTileLoadStart += MainMap_OnTileLoadStart;
       mapMain.OnTileLoadComplete += MainMap_OnTileLoadComplete;
-      mapMain.MouseLeftButtonDown += MapMain_MouseLeftButtonUp;
+      mapMain.MouseLeftButtonDown += MapMain_MouseLeftButtonDown;
       mapMain.OnMapZoomChanged += mapMain_OnMapZoomChanged;
 
       combo.SelectionChanged += cmbMap_SelectionChanged;
@@ -46,7 +46,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
       mapMain.MapProvider = combo.SelectedItem as GMapProvider;
     }
 
-    private void MapMain_MouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
+    private void MapMain_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
       try {
         // Deferred to Loaded priority so the text updates after the current input is handled.
         // Exceptions thrown inside the delegate are outside this try.
@@ -62,7 +62,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
       } catch { }
     }
 
-    private void BindMapMaker(double longitude, double latitude) {
+    private void BindMapMarker(double longitude, double latitude) {
       // Zero or negative values add no marker, so points west of Greenwich or south of the equator
       // are never shown.
       if (longitude <= 0 || latitude <= 0)
@@ -75,7 +75,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
         Latitude = latitude.ToString()
       };
 
-      info.Clickd = cw;
+      info.Clickd = Marker_Click;
 
       shape.Shape = info;
       // Shifts the shape so its bottom centre sits on the point; a 20×30 shape gets an offset of
@@ -86,9 +86,9 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
 
       location.Text = $"{DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JingDu_00230")}: {longitude}; {DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WeiDu_00231")}: {latitude}";
     }
-    private void cw(string Lon, string Lat)
+    private void Marker_Click(string longitude, string latitude)
     {
-        location.Text =$"{DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JingDu_00228")}: {Lon}; {DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WeiDu_00229")}: {Lat}";
+        location.Text =$"{DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_JingDu_00228")}: {longitude}; {DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WeiDu_00229")}: {latitude}";
     }
 
     private void mapMain_OnMapZoomChanged() {
@@ -140,7 +140,7 @@ namespace DORREVEX.DF.Presentation.ViewControl.FileViewer {
       if (!double.TryParse(array[1], out latitude))
         return;
 
-      BindMapMaker(longitude, latitude);
+      BindMapMarker(longitude, latitude);
     }
 
     public void Open(System.IO.Stream stream, string extension) {
