@@ -32,13 +32,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void _DoFileViewerMessage(FileViewerMessage message)
         {
-            LayoutPanel panel = null;
-            FileViewerMessage lastMessage = null;
-
             // The panel and the remembered message are looked up per module token, so each module
             // keeps its own last file.
-            panel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
-            lastMessage = (FileViewerMessage)FileViewerManager.GetModuleMessage(message.ModuleToken);
+            LayoutPanel panel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+            FileViewerMessage lastMessage = FileViewerManager.GetModuleMessage(message.ModuleToken);
 
             if (message.Behavior.HasFlag(FileViewerMessageBehavior.OpenModuleLastMessage))
             {
@@ -50,7 +47,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
                 // Replaces the incoming message with the one stored for the module; only the
                 // stored file is shown, with no metadata appended.
-                message = (FileViewerMessage)FileViewerManager.GetModuleMessage(message.ModuleToken);
+                message = FileViewerManager.GetModuleMessage(message.ModuleToken);
 
                 if (message.FileX != null)
                 {
@@ -74,11 +71,11 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
                 // Extra metadata goes on a new line below the file text only when the lookup
                 // returns something.
-                string workSpace = ExifManagerExtension.ShowExifToolGetInfos(message.FileX, message.WorkSpace);
+                string exifInfos = ExifManagerExtension.ShowExifToolGetInfos(message.FileX, message.WorkSpace);
 
-                if (!string.IsNullOrEmpty(workSpace))
+                if (!string.IsNullOrEmpty(exifInfos))
                 {
-                    str += Environment.NewLine + workSpace;
+                    str += Environment.NewLine + exifInfos;
                 }
 
                 detailView.OpenFileX(str, message.FileX.DisplayPath);
@@ -140,7 +137,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
         private void m_bookmark_OnClick(object sender, MenuActionInfoEventArgs e)
         {
             string text = string.Empty;
-            string WorkSpace = string.Empty;
+            string path = string.Empty;
 
             // With no bookmark handler set, the click does nothing.
             if (ViewControlGlobal.OnAddDataBookMark == null)
@@ -165,9 +162,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 {
                     text = detailView.GetSelectionString();
 
-                    WorkSpace = args.Path;
+                    path = args.Path;
 
-                    ViewControlGlobal.OnAddDataBookMark(WorkSpace, text);
+                    ViewControlGlobal.OnAddDataBookMark(path, text);
                 }
                 else
                 {

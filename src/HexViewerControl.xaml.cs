@@ -156,9 +156,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
             // location.
             if (ofile.Type != FileViewerArgsType.Stream)
             {
-                ViewInfo = fileViewerContainer.GetSelectionString();
+                SelectionInfo = fileViewerContainer.GetSelectionString();
                 string Path = ofile.Path;
-                ViewControlGlobal.OnAddDataBookMark.Invoke(Path, ViewInfo);
+                ViewControlGlobal.OnAddDataBookMark.Invoke(Path, SelectionInfo);
             }
             else
             {

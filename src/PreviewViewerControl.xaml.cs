@@ -28,7 +28,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             {
                 if (message.Behavior.HasFlag(FileViewerMessageBehavior.ActiveModuleLayoutPanel))
                 {
-                    LayoutPanel vModuleLayoutPanel = (LayoutPanel)FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+                    LayoutPanel vModuleLayoutPanel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
                     if (vModuleLayoutPanel != null)
                     {
                         vModuleLayoutPanel.IsActive = true;
@@ -46,7 +46,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 if (message.Behavior.HasFlag(FileViewerMessageBehavior.ActiveModuleLayoutPanel))
                 {
 
-                    LayoutPanel vModuleLayoutPanel = (LayoutPanel)FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+                    LayoutPanel vModuleLayoutPanel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
                     if (vModuleLayoutPanel != null)
                     {
                         vModuleLayoutPanel.IsActive = true;
@@ -61,7 +61,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
             if (message.Behavior.HasFlag(FileViewerMessageBehavior.ActiveModuleLayoutPanel))
             {
-                LayoutPanel vModuleLayoutPanel = (LayoutPanel)FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+                LayoutPanel vModuleLayoutPanel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
                 if (vModuleLayoutPanel != null)
                 {
                     vModuleLayoutPanel.IsActive = true;
@@ -100,7 +100,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             textReader = new FileTextReader();
 
             Messenger.Default.Register<FileViewerMessage>(this, _DoFileViewerMessage);
-            Messenger.Default.Register<RemoveDeviceMessage>(this, ak);
+            Messenger.Default.Register<RemoveDeviceMessage>(this, _DoRemoveDeviceMessage);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -132,7 +132,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
             e.IsSuccess = false;
         }
-        private void ak(RemoveDeviceMessage d)
+        private void _DoRemoveDeviceMessage(RemoveDeviceMessage d)
         {
             this.fileViewerContainer.Close();
         }
@@ -156,7 +156,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             // A plain string open argument is treated as the path for the bookmark.
             if (this.fileViewerContainer.OpenArgs is string)
             {
-                string s = (string)this.fileViewerContainer.GetSelectionString();
+                string s = this.fileViewerContainer.GetSelectionString();
 
                 string p = this.fileViewerContainer.OpenArgs.ToSafeString();
                 ViewControlGlobal.OnAddDataBookMark(p,s);
@@ -172,7 +172,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             // gets a null path.
             if (args.Type != FileViewerArgsType.Path)
             {
-                tmpString = (string)this.fileViewerContainer.GetSelectionString();
+                tmpString = this.fileViewerContainer.GetSelectionString();
                 ViewControlGlobal.OnAddDataBookMark(null, tmpString);
                 return;
             }

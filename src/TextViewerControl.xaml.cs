@@ -39,8 +39,8 @@ namespace DORREVEX.DF.Presentation.ViewControl
         {
             _message = message;
 
-            LayoutPanel panel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken) as LayoutPanel;
-            var lastmessage = FileViewerManager.GetModuleMessage(message.ModuleToken) as FileViewerMessage;
+            LayoutPanel panel = FileViewerManager.GetModuleLayoutPanel(message.ModuleToken);
+            var lastmessage = FileViewerManager.GetModuleMessage(message.ModuleToken);
 
             if (message.Behavior.HasFlag(FileViewerMessageBehavior.OpenModuleLastMessage))
             {
@@ -128,14 +128,14 @@ namespace DORREVEX.DF.Presentation.ViewControl
             FileX f = new FileX() { FullPath = e.Path, Name = string.Empty, Type = FileItemType.File };
             // On success, the returned text goes back to the viewer through e.Context. On failure,
             // IsSuccess is false and no context is set.
-            string encoding = textReader.ReadText(f, out isSuccess);
+            string text = textReader.ReadText(f, out isSuccess);
 
             if (!isSuccess)
             {
                 e.IsSuccess = false;
                 return;
             }
-            e.Context = encoding;
+            e.Context = text;
             e.IsSuccess = true;
         }
 
@@ -161,7 +161,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     var args = this.fileViewerContainer.OpenArgs as IFileViewerArgs;
                     if (args.Type == FileViewerArgsType.Path)
                     {
-                        string text = (string)this.fileViewerContainer.GetSelectionString();
+                        string text = this.fileViewerContainer.GetSelectionString();
                         ViewControlGlobal.OnAddDataBookMark(args.Path, text);
                     }
                     else
