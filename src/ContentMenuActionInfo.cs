@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Wpf.Control;
 
-using System.Runtime.CompilerServices;
 namespace DORREVEX.DF.Presentation.ViewControl
 {
     /// <summary>
@@ -20,12 +19,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
         {
             // Holds a view and a data object for a menu action; each setter raises PropertyChanged
             // with the property's own name, so bindings must use that exact name.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _View;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _View = value;
@@ -44,12 +41,10 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// </summary>
         public object Data
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _Data;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _Data = value;
@@ -63,7 +58,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// <summary>
         /// 构造函数
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ContentMenuActionInfo()
         {
         }

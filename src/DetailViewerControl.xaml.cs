@@ -12,12 +12,10 @@ using DORREVEX.DF.Domain.Messages;
 using DORREVEX.DF.FoundationService.Localization;
 using DORREVEX.DF.PersistableService;
 
-using System.Runtime.CompilerServices;
 namespace DORREVEX.DF.Presentation.ViewControl
 {
     public partial class DetailViewerControl : UserControl
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DetailViewerControl()
         {
             InitializeComponent();
@@ -29,7 +27,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
             Messenger.Default.Register<RemoveDeviceMessage>(this, _DoRemoveDeviceMessage);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void _DoFileViewerMessage(FileViewerMessage message)
         {
             // The panel and the remembered message are looked up per module token, so each module
@@ -111,7 +108,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// </summary>
         /// <param name="sender">对象</param>
         /// <param name="e">菜单操作参数</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_copy_OnClick(object sender, MenuActionInfoEventArgs e)
         {
             detailView.Copy();
@@ -122,7 +118,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// </summary>
         /// <param name="sender">对象</param>
         /// <param name="e">菜单操作参数</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_selectall_OnClick(object sender, MenuActionInfoEventArgs e)
         {
             detailView.SelectAll();
@@ -133,7 +128,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// </summary>
         /// <param name="sender">触发事件的对象</param>
         /// <param name="e">菜单对象</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_bookmark_OnClick(object sender, MenuActionInfoEventArgs e)
         {
             string text = string.Empty;
@@ -175,7 +169,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string OpenFileX(FileX fileX)
         {
             string creationDate = string.Empty, lastWriteDate = string.Empty;
@@ -200,7 +193,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
                        DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianLeiXing_04063") + Environment.NewLine + DORREVEX.DF.FoundationService.Localization.Language.Get("LANGKEY_WenJianFenLei_04064");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void _DoRemoveDeviceMessage(RemoveDeviceMessage d)
         {
             // Closes the viewer whenever any device is removed, whatever file it shows.

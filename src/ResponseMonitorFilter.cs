@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DORREVEX.DF.Presentation.ViewControl
 {
@@ -16,7 +15,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         private Action<string, string, byte[]> _action;
         private string _url;
         private string _mimeType;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ResponseMonitorFilter(string url, string mimeType, Action<string, string, byte[]> action)
         {
             _url = string.Empty;
@@ -26,7 +24,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
             _mimeType = mimeType;
             _action = action;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FilterStatus Filter(Stream dataIn, out long dataInRead, Stream dataOut, out long dataOutWritten)
         {
             try
@@ -75,7 +72,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// </summary>
         /// <param name="ms">文件流</param>
         /// <returns>字节数组</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] ReadAllBytes(Stream ms)
         {
             List<byte> list = null;
@@ -108,14 +104,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// 初始化
         /// </summary>
         /// <returns>是否成功</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InitFilter()
         {
             // Always reports success; nothing is set up.
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
         }
