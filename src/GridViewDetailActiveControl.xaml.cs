@@ -33,11 +33,9 @@ namespace DORREVEX.DF.Presentation.ViewControl
             var displayAttributes = DisplayAttributeManager.FindDisplayAttributes(dataObject.GetType());
             if (displayAttributes.IsValid() == true)
             {
-                args = new List<GridViewDetailArgs>();
-                var arg = default(GridViewDetailArgs);
                 foreach (var displayAttribute in displayAttributes.OrderBy(a => a.ColumnIndex))
                 {
-                    arg = new GridViewDetailArgs();
+                    var arg = new GridViewDetailArgs();
                     // The field name must equal a public property name on the row type, because
                     // the helper matches fields to properties by exact, case-sensitive name.
                     arg.Filed = displayAttribute.Owner.Name;
@@ -47,9 +45,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
             }
             else
             {
-                args = new List<GridViewDetailArgs>();
-                var arg = default(GridViewDetailArgs);
-                arg = new GridViewDetailArgs();
+                var arg = new GridViewDetailArgs();
                 // Rows without display settings show only their NodeText property. If the row type
                 // has no such property, the details list is empty.
                 arg.Filed = "NodeText";

@@ -209,7 +209,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                 // Linked keys in this list are skipped, so the main left navigation and the four
                 // file preview panes keep their views and view models. Every other linked key has
                 // its views removed.
-                var oks = new List<string>() 
+                var unClearKeys = new List<string>() 
                 {   "MainLeftNavigation"
                   
                     , ModuleContainerToken.FilePreview_Text
@@ -220,7 +220,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
 
                 foreach (var item in _LinkedPool)
                 {
-                    if (oks.Contains(item.Key)) continue;
+                    if (unClearKeys.Contains(item.Key)) continue;
 
                     // The outer loop enumerates _LinkedPool and never modifies it, so the links
                     // themselves stay registered. Only ClearLinked empties the link table.

@@ -171,8 +171,8 @@ namespace DORREVEX.DF.Presentation.ViewControl
             // data.
             if (isDistint)
             {
-                IEnumerable<object> pers = itemsSource as IEnumerable<object>;
-                if (pers != null)
+                IEnumerable<object> rows = itemsSource as IEnumerable<object>;
+                if (rows != null)
                 {
                     // Rows are compared using the current ColumnsSource, so ColumnsSource should
                     // be set before ItemsSource or IsDistinct, or duplicates are judged by a stale
@@ -180,7 +180,7 @@ namespace DORREVEX.DF.Presentation.ViewControl
                     GridViewRowDataEqualityComparer equal = new GridViewRowDataEqualityComparer();
                     equal.Columns = ColumnsSource;
 
-                    var newDatas = pers.Distinct(equal).ToList();
+                    var newDatas = rows.Distinct(equal).ToList();
                     foreach (UIElement item in this._Views)
                     {
                         if (!(item is IViewControl))
@@ -277,13 +277,12 @@ namespace DORREVEX.DF.Presentation.ViewControl
                        return;
 
 
-                   foreach (var item in viewInfos)
+                   foreach (var info in viewInfos)
                    {
-                       MultiViewInfo info = item;
                        System.Wpf.Control.XlyControls.XlyNavigationConfig config = new System.Wpf.Control.XlyControls.XlyNavigationConfig();
                        config.ViewType = info.ViewType;
 
-                       ModuleContainer container = ModuleContainer.GetContainer(item.ModuleKey);
+                       ModuleContainer container = ModuleContainer.GetContainer(info.ModuleKey);
                        // An entry whose ModuleKey resolves to no container is skipped silently and
                        // creates no view.
                        if (container == null)

@@ -17,9 +17,6 @@ namespace DORREVEX.DF.Presentation.ViewControl
         private string _mimeType;
         public ResponseMonitorFilter(string url, string mimeType, Action<string, string, byte[]> action)
         {
-            _url = string.Empty;
-            _mimeType = string.Empty;
-
             _url = url;
             _mimeType = mimeType;
             _action = action;
@@ -74,26 +71,22 @@ namespace DORREVEX.DF.Presentation.ViewControl
         /// <returns>字节数组</returns>
         private byte[] ReadAllBytes(Stream ms)
         {
-            List<byte> list = null;
-            int byteRead = 0;
-            byte[] buff = null;
-
-            list = new List<byte>();
+            var list = new List<byte>();
 
             do
             {
                 // The buffer is sized to the stream length; the loop ends when a read returns zero
                 // bytes.
-                buff = new byte[ms.Length];
+                var buff = new byte[ms.Length];
 
-                byteRead = ms.Read(buff, 0, buff.Length);
+                int byteRead = ms.Read(buff, 0, buff.Length);
 
                 if (byteRead <= 0)
                 {
                     break;
                 }
 
-                list.AddRange(buff.Skip(0).Take(byteRead).ToList<byte>());
+                list.AddRange(buff.Take(byteRead));
             }
             while (ms.CanRead == true);
 
