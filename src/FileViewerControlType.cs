@@ -1,10 +1,10 @@
 namespace DORREVEX.DF.Presentation.ViewControl
 {
+	/// <summary>
+	/// These are the modes a file viewer pane can show.
+	/// </summary>
 	public enum FileViewerControlType
 	{
-		/// <summary>
-		/// These are the modes a file viewer pane can show.
-		/// </summary>
 		Detail,
 		Hex,
 		Preview,

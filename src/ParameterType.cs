@@ -1,10 +1,10 @@
 namespace DORREVEX.DF.Presentation.ViewControl
 {
+	/// <summary>
+	/// This lists the kinds of input a viewer can be given.
+	/// </summary>
 	public enum ParameterType
 	{
-		/// <summary>
-		/// This lists the kinds of input a viewer can be given.
-		/// </summary>
 		FileX,
 		Stream,
 		FilePath,
